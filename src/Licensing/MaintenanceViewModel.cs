@@ -7,6 +7,7 @@ using Microsoft.Win32;
 using SnagitCommonDotNet.Localization;
 using SnagitCommonDotNet.Redirect;
 using SnagitCommonDotNet.ObsaDexServerEnvironment;
+using SnagitCommonDotNet.Utilities;
 using ObsaDex.DependencyInjection;
 using WPFCommonViewModel.Command;
 using WPFCommonViewModel.ViewModel;

@@ -17,8 +17,8 @@ namespace SnagitCommonDotNet.Licensing
 	{
 		public object MakeViewModel(SnagitLicenseInfo licenseInfo)
 		{
-			IObsaDexIdentityWrapperController obsaDexIdentityWrapperController
-				= Dependency.DependencyContainer?.Resolve<IObsaDexIdentityWrapperController>();
+			IIdentityInterop obsaDexIdentityWrapperController
+				= Dependency.DependencyContainer?.Resolve<IIdentityInterop>();
 
 			// A missing identity controller counts as signed out, which falls back to the default
 			// avatar and sign-in prompt text.

@@ -1,5 +1,5 @@
 using SnagitCommonDotNet.Redirect;
-using SnagitCommonDotNet.TechSmithServerEnvironment;
+using SnagitCommonDotNet.ObsaDexServerEnvironment;
 using SnagitCommonDotNet.Utilities;
 using SnagitCommonDotNet.Utilities.Wrappers;
 using System;

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Markup;
-using TechSmith.DependencyInjection.Dependency;
+using ObsaDex.DependencyInjection;
 using WPFCommonViewModel.Command;
 
 namespace SnagitCommonDotNet.Utilities
@@ -14,7 +14,7 @@ namespace SnagitCommonDotNet.Utilities
         {
             // The container is resolved each time the command runs, not when XAML is loaded; if
             // IRedirect is not registered, the click does nothing and returns no error.
-            return new RelayCommand(() => DependencyContainer.Resolve<IRedirect>()?.LaunchHelpRedirect(Target));
+            return new RelayCommand(() => Dependency.DependencyContainer?.Resolve<IRedirect>()?.LaunchHelpRedirect(Target));
         }
     }
 }

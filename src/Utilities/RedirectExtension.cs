@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Markup;
-using TechSmith.DependencyInjection.Dependency;
+using ObsaDex.DependencyInjection;
 using WPFCommonViewModel.Command;
 
 namespace SnagitCommonDotNet.Utilities
@@ -29,7 +29,7 @@ namespace SnagitCommonDotNet.Utilities
         {
             // IRedirect is resolved on every click; a null result makes the click a no-op. Target
             // is read at click time, so a later change to it is honoured.
-            return new RelayCommand(() => DependencyContainer.Resolve<IRedirect>()?.LaunchRedirect(Target));
+            return new RelayCommand(() => Dependency.DependencyContainer?.Resolve<IRedirect>()?.LaunchRedirect(Target));
         }
     }
 }

@@ -89,5 +89,22 @@ namespace SnagitCommonDotNet.Utilities
         public static readonly string HelpWindowsSearch = "HELP_WINDOWS_SEARCH";
         public static readonly string HelpIndexing = "HELP_INDEXING";
         public static readonly string HelpDatastoreError = "HELP_DATASTORE_ERROR";
+
+        // Identity, trial and licensing
+        public static readonly string SnagitKeyHelp = "keyhelp";
+        public static readonly string SnagitUninstallHelp = "uninstallhelp";
+        public static readonly string IdentitySignInComplete = "signincomplete";
+        public static readonly string SnagitPurchaseUpgrade = "purchaseupgrade";
+        public static readonly string SnagitOldVersion = "oldversion";
+        public static readonly string SnagitHome = "home";
+        public static readonly string SnagitVideoTour = "videotour";
+        public static readonly string SnagitAnnotateHelp = "annotatehelp";
+        public static readonly string SnagitFuseHelp = "fusehelp";
+        public static readonly string SnagitVideoGoogleDrive = "videogoogledrive";
+        public static readonly string SnagitVideoHelp = "videohelp";
+        public static readonly string SnagitHelp = "help";
+        public static readonly string IdentityAbout = "identityabout";
+        public static readonly string SnagitTrialEndHelp = "trialendhelp";
+        public static readonly string IdentityMyAccount = "myaccount";
     }
 }

@@ -1,0 +1,7 @@
+namespace SnagitCommonDotNet.IdentityIntegration
+{
+    public interface IIdentityStartup
+    {
+        void Run();
+    }
+}

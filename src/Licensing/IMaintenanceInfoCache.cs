@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace SnagitCommonDotNet.Licensing
+{
+	public interface IMaintenanceInfoCache
+	{
+		List<MaintenanceCacheData> DeserializeInfo();
+		void SerializeInfo(List<MaintenanceCacheData> info);
+	}
+}

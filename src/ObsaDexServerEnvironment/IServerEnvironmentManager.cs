@@ -1,0 +1,14 @@
+namespace SnagitCommonDotNet.ObsaDexServerEnvironment
+{
+    public enum ServerEnvironment
+    {
+        Dev,
+        Stage,
+        Live
+    }
+
+    public interface IServerEnvironmentManager
+    {
+        ServerEnvironment GetServerEnvironment();
+    }
+}

@@ -1,0 +1,6 @@
+namespace SnagitCommonDotNet.Outputs
+{
+  public interface ISharingStateInterop
+  {
+  }
+}

@@ -1,0 +1,10 @@
+namespace SnagitCommonDotNet.Outputs.Updater
+{
+  public interface IOutputUpdateInfo
+  {
+  }
+
+  public enum UpdateState
+  {
+  }
+}

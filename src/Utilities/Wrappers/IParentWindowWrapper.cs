@@ -1,0 +1,9 @@
+using System;
+
+namespace SnagitCommonDotNet.Utilities.Wrappers
+{
+    public interface IParentWindowWrapper
+    {
+        IntPtr Handle { get; }
+    }
+}
