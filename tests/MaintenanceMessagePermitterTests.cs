@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using ObsaDex.DependencyInjection;
 using SnagitCommonDotNet.Licensing;
 using SnagitCommonDotNet.Utilities;
@@ -17,9 +18,10 @@ namespace SnagitCommonDotNet.Tests
             public DateTime Today { get; set; }
         }
 
-        private static bool CanShowOn(int daysFromExpiration, string maintId = "M-1", string url = "https://www.vendor.example/maintenance?x=1", string expiration = "2026-06-30")
+        private static bool CanShowOn(int daysFromExpiration, string maintId = "M-1", string url = "https://www.vendor.example/maintenance?x=1", string expiration = "2026-06-30", IMaintenanceInfoCache cache = null)
         {
             Dependency.DependencyContainer = new Container();
+            Dependency.DependencyContainer.Register(cache);
             Dependency.DependencyContainer.Register<IDateTime>(new FixedClock { Today = Expiration.AddDays(daysFromExpiration) });
             return MaintenanceMessagePermitter.CanShowMessage(new SnagitLicenseInfo
             {
@@ -37,6 +39,26 @@ namespace SnagitCommonDotNet.Tests
             Assert.False(CanShowOn(-25, maintId: " "));
             Assert.False(CanShowOn(-25, url: "not a url"));
             Assert.False(CanShowOn(-25, expiration: "someday"));
+        }
+
+        [Fact]
+        public void CacheAllowsOneShowingInEachWindow()
+        {
+            var path = Path.GetTempFileName();
+            File.Delete(path);
+            try
+            {
+                var cache = new MaintenanceInfoCache(path);
+                Assert.True(CanShowOn(-25, cache: cache));
+                Assert.False(CanShowOn(-22, cache: cache));
+                Assert.True(CanShowOn(-5, cache: cache));
+                Assert.False(CanShowOn(-4, url: "https://www.vendor.example/maintenance?x=2", cache: cache));
+                Assert.False(CanShowOn(-3, cache: new MaintenanceInfoCache(path)));
+            }
+            finally
+            {
+                File.Delete(path);
+            }
         }
     }
 }
