@@ -286,6 +286,7 @@ namespace SnagitCommonDotNet.Outputs
 
     private void StartOutputProgress(bool bIsContinuous, bool bCanCancel)
     {
+      _cancelTokenForOutput?.Dispose();
       _cancelTokenForOutput = new CancellationTokenSource();
 
       // bIsContinuous comes from output.CanReportProgress: outputs that cannot report progress get
