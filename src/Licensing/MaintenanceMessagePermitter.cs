@@ -66,7 +66,7 @@ namespace SnagitCommonDotNet.Licensing
 
 			// Clearing the query makes URLs that differ only in query parameters share one cache
 			// entry, so changing them does not reset the once-per-window rule.
-			var uriParser = new UriBuilder(licenseInfo.MaintenanceWebViewUrl) { Query = string.Empty }; // empty out query parameters
+			var uriBuilder = new UriBuilder(licenseInfo.MaintenanceWebViewUrl) { Query = string.Empty }; // empty out query parameters
 
 			// Invariant culture keeps parsing independent of the user's locale; any failure
 			// returns null and the reminder is denied.
@@ -77,20 +77,18 @@ namespace SnagitCommonDotNet.Licensing
 				return null;
 			}
 
-			var maintenanceData = new MaintenanceData
+			return new MaintenanceData
 			{
 				ExpirationDate = expirationDate,
-				MessageUrl = uriParser.Uri,
+				MessageUrl = uriBuilder.Uri,
 				Today = DateToday()
 			};
-			return maintenanceData;
 		}
 
 		private static bool MaintenanceInfoWasShown(MaintenanceData currentData, List<MaintenanceCacheData> cachedData)
 		{
-			var cachDataForThisMessageUrl = GetCachedMessageUrl(currentData.MessageUrl, cachedData);
-			bool wasShown = WasMessageUrlPreviouslyShown(currentData, cachDataForThisMessageUrl);
-			return wasShown;
+			var cachedDataForThisMessageUrl = GetCachedMessageUrl(currentData.MessageUrl, cachedData);
+			return WasMessageUrlPreviouslyShown(currentData, cachedDataForThisMessageUrl);
 		}
 
 		private static MaintenanceCacheData Convert(MaintenanceData data)
@@ -215,8 +213,7 @@ namespace SnagitCommonDotNet.Licensing
 		private static bool WithinRange(DateTime date, IReadOnlyList<DateTime> dateRange)
 		{
 			// A range must hold exactly two bounds, both inclusive.
-			bool isWithinRange = dateRange.Count == 2 && dateRange[0] <= date && date <= dateRange[1];
-			return isWithinRange;
+			return dateRange.Count == 2 && dateRange[0] <= date && date <= dateRange[1];
 		}
 	}
 

@@ -17,17 +17,16 @@ namespace SnagitCommonDotNet.Licensing
 	{
 		public object MakeViewModel(SnagitLicenseInfo licenseInfo)
 		{
-			IIdentityInterop obsaDexIdentityWrapperController
-				= Dependency.DependencyContainer?.Resolve<IIdentityInterop>();
+			IIdentityInterop identityInterop = Dependency.DependencyContainer?.Resolve<IIdentityInterop>();
 
 			// A missing identity controller counts as signed out, which falls back to the default
 			// avatar and sign-in prompt text.
-			var signedIn = obsaDexIdentityWrapperController?.IsSignedIn ?? false;
+			var signedIn = identityInterop?.IsSignedIn ?? false;
 			var userAvatarUrl = signedIn
-				? obsaDexIdentityWrapperController?.GetUserProfilePictureUrl
+				? identityInterop?.GetUserProfilePictureUrl
 				: "pack://application:,,,/WPFCommonControls;component/Resources/default-user.png";
-			var userFullName = signedIn ? obsaDexIdentityWrapperController?.GetUserFullName : CommonManagedRes.WPFCommonControls.SignInForMoreInfo;
-			var userEmail = signedIn ? obsaDexIdentityWrapperController?.GetUserEmail : CommonManagedRes.WPFCommonControls.LearnMore;
+			var userFullName = signedIn ? identityInterop?.GetUserFullName : CommonManagedRes.WPFCommonControls.SignInForMoreInfo;
+			var userEmail = signedIn ? identityInterop?.GetUserEmail : CommonManagedRes.WPFCommonControls.LearnMore;
 
 			// The parse result is ignored: an empty or invalid date leaves DateTime.MinValue,
 			// which then reads as already expired on the screen. AdjustToUniversal makes this
