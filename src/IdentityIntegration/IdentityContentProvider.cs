@@ -91,7 +91,7 @@ namespace SnagitCommonDotNet.IdentityIntegration
         }
         
 
-    public Uri GetSignInLink()
+        public Uri GetSignInLink()
         {
             var signInLinkBuilder = new UriBuilder
             {
@@ -133,8 +133,7 @@ namespace SnagitCommonDotNet.IdentityIntegration
             var redirectUrl = _redirectUrl.FromTarget(Redirects.IdentitySignInComplete);
             // The deep link travels as a "launchurl" parameter on the web redirect page. The
             // browser lands there first, and that page hands control back to the app.
-            var redirectUrlWithDeeplink = _redirectUrl.AppendParameter(redirectUrl, "launchurl", deeplink);
-            return redirectUrlWithDeeplink;
+            return _redirectUrl.AppendParameter(redirectUrl, "launchurl", deeplink);
         }
 
         public Uri GetSignOutRedirectLink()
@@ -198,12 +197,12 @@ namespace SnagitCommonDotNet.IdentityIntegration
             // gives 5, and day 5 wraps back to 1. A negative trialDay gives a remainder of 0 or
             // less, which also lands on the default page.
             int adjTrialDay = (trialDay % 5) + 1;
-            ContentData tempContent;
+            ContentData content;
 
             switch (adjTrialDay)
             {
                 case 2:
-                    tempContent = new ContentData
+                    content = new ContentData
                     {
                         BodyText = GetBodyText(Resources.IdentityContent_Body_ContinueTrial1, Redirects.SnagitVideoTour),
                         Headline = Resources.IdentityContent_Headline_ContinueTrial2 ?? string.Empty,
@@ -213,7 +212,7 @@ namespace SnagitCommonDotNet.IdentityIntegration
                     break;
 
                 case 3:
-                    tempContent = new ContentData
+                    content = new ContentData
                     {
                         BodyText = GetBodyText(Resources.IdentityContent_Body_ContinueTrial1, Redirects.SnagitAnnotateHelp),
                         Headline = Resources.IdentityContent_Headline_ContinueTrial3 ?? string.Empty,
@@ -223,7 +222,7 @@ namespace SnagitCommonDotNet.IdentityIntegration
                     break;
 
                 case 4:
-                    tempContent = new ContentData
+                    content = new ContentData
                     {
                         BodyText = GetBodyText(Resources.IdentityContent_Body_ContinueTrial1, Redirects.SnagitFuseHelp),
                         Headline = Resources.IdentityContent_Headline_ContinueTrial4 ?? string.Empty,
@@ -233,7 +232,7 @@ namespace SnagitCommonDotNet.IdentityIntegration
                     break;
 
                 case 5:
-                    tempContent = new ContentData
+                    content = new ContentData
                     {
                         BodyText = GetBodyText(Resources.IdentityContent_Body_ContinueTrial1, Redirects.SnagitVideoGoogleDrive),
                         Headline = Resources.IdentityContent_Headline_ContinueTrial5 ?? string.Empty,
@@ -243,7 +242,7 @@ namespace SnagitCommonDotNet.IdentityIntegration
                     break;
 
                 default:
-                    tempContent = new ContentData
+                    content = new ContentData
                     {
                         BodyText = GetBodyText(Resources.IdentityContent_Body_ContinueTrial1, Redirects.SnagitVideoHelp),
                         Headline = Resources.IdentityContent_Headline_ContinueTrial1 ?? string.Empty,
@@ -253,7 +252,7 @@ namespace SnagitCommonDotNet.IdentityIntegration
                     break;
             }
 
-            return tempContent;
+            return content;
         }
 
         private ContentData EnterKeyContentData()
