@@ -26,10 +26,6 @@ namespace SnagitCommonDotNet.Outputs
   [SharedService(nameof(IOutputter), SharedServiceAttribute.ProductTypes.All)]
   public class Outputter : IOutputter, IDisposable
   {
-    /// <summary>
-    /// Cancellation source is created fresh for each output by StartOutputProgress and is only
-    /// valid after that call.
-    /// </summary>
     private readonly IOutputController _controller;
     private readonly SharingStateViewModel _sharingState;
     private readonly IShareHistory _shareHistory;
@@ -39,6 +35,10 @@ namespace SnagitCommonDotNet.Outputs
     private readonly ITaskbarManager _taskbarManager;
     private readonly ITechSmithOutputUtils _tscOutputUtils;
     private readonly IPowerOptions _powerOptions;
+    /// <summary>
+    /// Cancellation source is created fresh for each output by StartOutputProgress and is only
+    /// valid after that call.
+    /// </summary>
     private CancellationTokenSource _cancelTokenForOutput;
     /// <summary>
     /// Set from another thread by ForceCleanupAfterOutput, so reads and writes go through the lock
@@ -144,7 +144,7 @@ namespace SnagitCommonDotNet.Outputs
 
       switch (output.ThreadingMode)
       {
-        case (OutputThreadingMode.WorkerThreadOptional):
+        case OutputThreadingMode.WorkerThreadOptional:
           {
             result = output.TryOutput(
               new List<FileMetadata>(new[] { fileInfo }),
@@ -152,7 +152,7 @@ namespace SnagitCommonDotNet.Outputs
               _cancelTokenForOutput.Token).FirstOrDefault();
           }
           break;
-        case (OutputThreadingMode.WorkerThreadRequired):
+        case OutputThreadingMode.WorkerThreadRequired:
           {
             // The output needs its own STA thread, for example for UI or COM work, so it cannot
             // run on a pool thread.
@@ -170,7 +170,7 @@ namespace SnagitCommonDotNet.Outputs
             await Task.Factory.StartNew(() => thread.Join());
             break;
           }
-        case (OutputThreadingMode.Asynchronous):
+        case OutputThreadingMode.Asynchronous:
           {
             var resultsEnumerable = await output.TryOutputAsync(
               new List<FileMetadata>(new[] { fileInfo }),
